@@ -544,7 +544,7 @@ public class GoGoBob : MonoBehaviour {
         if (Physics.Raycast(luch.position, Vector3.up, out hit2, 2.75f, maska)) {
             print(hit2.transform.name);
             if (hit2.collider.tag == "ul_shipi") {
-                hit2.transform.GetComponent<ulitka>().Smert();
+                hit2.transform.GetComponent<cherepaha>().Smert();
                 Destroy(hit2.transform.GetChild(0).GetChild(2).gameObject);
                 hit2.transform.GetComponent<Rigidbody>().AddTorque(60f, 0f, 0f, ForceMode.Impulse);
                 Destroy(hit2.transform.gameObject, 3.0f);
@@ -607,7 +607,7 @@ public class GoGoBob : MonoBehaviour {
             // Retagging makes the first stomp put the snail into its shell. A later touch takes
             // the "ul_vdome" branch and kicks the shell away.
             other.transform.tag = "ul_vdome";
-            other.transform.parent.parent.GetComponent<ulitka>().Smert();
+            other.transform.parent.parent.GetComponent<cherepaha>().Smert();
 
             // A stomp bounces like a jump, with the same 11.875 impulse from zero velocity. It
             // does not use up a jump.

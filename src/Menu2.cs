@@ -195,8 +195,8 @@ public class Menu2 : MonoBehaviour
         // The 0.1 s delay lets the loading screen show before the scene load blocks.
         Invoke("loadde", 0.1f);
 
-        // Saves the last dragged camera X; it stays 0 if no drag happened this visit.
-        PlayerPrefs.SetFloat("camposX", camposX);
+        // Saves where the camera is, so the next visit opens the map there.
+        PlayerPrefs.SetFloat("camposX", cam.position.x);
     }
 
 

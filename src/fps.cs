@@ -12,11 +12,11 @@ public class fps : MonoBehaviour
 
     void Update()
     {
+        FePeEs();
     }
 
     /// <summary>
     /// Averages 1/deltaTime over each whole second of game time, e.g. frames at 50 and 70 show 60.
-    /// It runs only when called; Update does not call it.
     /// </summary>
     void FePeEs()
     {

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class korobka : MonoBehaviour {
+
+	// ящик разбит ударом снизу
+	void OnEnable () {
+		Destroy (gameObject);
+	}
+}
