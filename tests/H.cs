@@ -71,11 +71,9 @@ static class H {
 		GameObject b = Scenes.Go ("boss", null, x, 0.75f, 0, null, Scenes.Vragi);
 		Scenes.Body (b, false);
 		Scenes.Box (b, 1.5f, 1.5f, 1f);
-		Transform m = Scenes.Go ("model", b.transform, 0, 0).transform;
-		m.gameObject.AddComponent<Animator> ();
-		Scenes.Go ("telo", m, 0, 0).AddComponent<MeshRenderer> ().materials = new[] { new Material ("a"), new Material ("b") };
+		Transform m = Model (b.transform);
 		boss_zvezda z = b.AddComponent<boss_zvezda> ();
-		z.collBosstrig = Scenes.Box (Scenes.Go ("zubi", Scenes.Go ("kost", m, 0, 0).transform, 0, 0, 0, "riba_zubi", Scenes.Vragi), 1.6f, 1f, 1f, true);
+		z.collBosstrig = Scenes.Box (Scenes.Go ("zubi", Scenes.Go ("kost", m, 0, 0).transform, 0, 0, 0, "riba_zubi", Scenes.Vragi), 1.6f, 1.8f, 1f, true);
 		z.smalaJiznei = (RectTransform) Scenes.Ui ("smala", null).transform;
 		z.stolb_otkr = Scenes.Go ("stolb", null, x, 0).transform;
 		return z;
@@ -89,4 +87,14 @@ static class H {
 		}
 		return c.AddComponent<circularka3> ();
 	}
+
+	// child 0 with an Animator, its child 0 a renderer with two materials
+	public static Transform Model (Transform t) {
+		Transform m = Scenes.Go ("model", t, 0, 0).transform;
+		m.gameObject.AddComponent<Animator> ();
+		Scenes.Go ("telo", m, 0, 0).AddComponent<MeshRenderer> ().materials = new[] { new Material ("a"), new Material ("b") };
+		return m;
+	}
+
+	public static int Count (string s) { return Host.Log.Count (l => l == s); }
 }
