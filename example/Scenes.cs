@@ -285,9 +285,9 @@ public static class Scenes {
 		for (int i = 0; i < 8; i++) {
 			int n = i;
 			Button v = Btn ("vesh" + i, m.transform, () => shop.ViborSmotki (n));
-			Ui ("ikonka", v.transform);
-			Ui ("galochka", v.transform);
-			Ui ("cena", v.transform);
+			Img ("ikonka", v.transform, "vesh" + i);
+			Img ("galochka", v.transform, "galochka");
+			Img ("cena", v.transform, "cena");
 			shop.ottenok_knopok[i] = v.GetComponent<Image> ();
 		}
 		shop.knopkaBuy = Btn ("kupit", m.transform, shop.PokupkaVeshi);
