@@ -79,6 +79,15 @@ public static class Scenes {
 		return i;
 	}
 
+	// три сердечка или звезды: name0..name2
+	static Image[] Tri (string name, Transform parent, string sprite) {
+		Image[] t = new Image[3];
+		for (int i = 0; i < 3; i++) {
+			t[i] = Img (name + i, parent, sprite);
+		}
+		return t;
+	}
+
 	public static Button Btn (string name, Transform parent, UnityAction a) {
 		GameObject g = Ui (name, parent);
 		g.AddComponent<Image> ().sprite = Spr ("knopka");
@@ -163,10 +172,7 @@ public static class Scenes {
 		Transform coins = Ui ("coins", ui).transform;
 		Txt ("coins_ten", coins);
 		Txt ("coins_text", coins);
-		Transform jizni = Ui ("Jizni", ui).transform;
-		for (int i = 0; i < 3; i++) {
-			Img ("serdce" + i, jizni, "serdce_null");
-		}
+		Tri ("serdce", Ui ("Jizni", ui).transform, "serdce_null");
 		Ui ("A", ui).AddComponent<EventTrigger> ();
 		GameObject b = Ui ("B", ui);
 		b.AddComponent<Image> ().sprite = Spr ("zvezda_knopka");
@@ -195,12 +201,8 @@ public static class Scenes {
 		Transform coins2 = Ui ("coins2", mag.transform).transform;
 		Txt ("coins2_ten", coins2);
 		Txt ("coins2_text", coins2);
-		shop.jizni = new Image[3];
-		shop.zvezdi = new Image[3];
-		for (int i = 0; i < 3; i++) {
-			shop.jizni[i] = Img ("jizn" + i, mag.transform, "serdce_null");
-			shop.zvezdi[i] = Img ("zv" + i, mag.transform, "zvezda_null");
-		}
+		shop.jizni = Tri ("jizn", mag.transform, "serdce_null");
+		shop.zvezdi = Tri ("zv", mag.transform, "zvezda_null");
 		shop.serdce_full = Spr ("serdce_full");
 		shop.zvezda_full = Spr ("zvezda_full");
 		shop.zvezda_null = Spr ("zvezda_null");
@@ -271,12 +273,8 @@ public static class Scenes {
 		Btn ("zakrit", m.transform, shop.OpenShop);
 		shop.money1 = Txt ("monet1", sUi);
 		shop.money2 = Txt ("monet2", m.transform);
-		shop.jizni = new Image[3];
-		shop.zvezdi = new Image[3];
-		for (int i = 0; i < 3; i++) {
-			shop.jizni[i] = Img ("serdce" + i, m.transform, "serdce_null");
-			shop.zvezdi[i] = Img ("zvezda" + i, m.transform, "zvezda_null");
-		}
+		shop.jizni = Tri ("serdce", m.transform, "serdce_null");
+		shop.zvezdi = Tri ("zvezda", m.transform, "zvezda_null");
 		shop.serdce_full = Spr ("serdce_full");
 		shop.zvezda_full = Spr ("zvezda_full");
 		shop.seraya_knopka = Spr ("seraya_knopka");
