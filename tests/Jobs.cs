@@ -116,6 +116,7 @@ public class Jobs {
 		Assert.True (H.F ("Main Camera").GetComponent<perezapuskUrovna> ().enabled);
 		Assert.Null (H.F ("pauza"));
 		Assert.True (H.Heard ("sound: padenieZv"));
+		Assert.True (H.Heard ("ad: interstitial"));
 		Host.Run (130);
 		Assert.Equal (0f, H.BobPos.x, 1);
 		Assert.Equal ("5", H.Txt ("coins_text"));
