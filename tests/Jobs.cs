@@ -11,7 +11,7 @@ public class Jobs {
 
 	[Fact]
 	public void L1_LevelStart () {
-		H.Reset (true, ("coins", 7), ("HP", 2), ("zvezdi", 2), ("head", 1));
+		H.Reset (true, ("coins", 7), ("HP", 2), ("zvezdi", 2), ("head", 1), ("face", 1), ("body", 1));
 		save_optimisations.nomerPoint = 1;
 		H.Vzorvalsa (true);
 		H.Load (1);
@@ -20,8 +20,14 @@ public class Jobs {
 		Assert.Equal ("serdce_full", Serdce (1).sprite.name);
 		Assert.Equal ("serdce_null", Serdce (2).sprite.name);
 		Assert.Equal (0.7274f, H.F ("B").GetComponent<Image> ().color.a, 3);
-		Assert.True (H.Bob.transform.Find ("model").Find ("shlapa").gameObject.activeSelf);
+		Transform model = H.Bob.transform.Find ("model");
+		Assert.True (model.Find ("shlapa").gameObject.activeSelf);
+		Assert.True (model.Find ("maska").gameObject.activeSelf);
+		Assert.True (model.Find ("jetpack").gameObject.activeSelf);
+		Assert.False (model.Find ("rubashka").gameObject.activeSelf);
+		Assert.Equal ("skin1", model.Find ("telo").GetComponent<SkinnedMeshRenderer> ().material.name);
 		Assert.True (H.Heard ("sound: vzrivRiverse"));
+		Assert.True (H.Bob.transform.Find ("vzriv2").gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -32,16 +38,19 @@ public class Jobs {
 		Assert.Equal (2.5f, H.BobPos.x, 1);
 		Assert.Equal (H.BobPos.x + 3f, H.F ("Main Camera").transform.position.x, 1);
 		Assert.InRange (H.Bob.transform.eulerAngles.y, 80f, 91f);
+		Assert.Equal (5f, H.Bob.transform.eulerAngles.x, 1);
 		H.Put (-9f, 0f);
 		Host.SetAxis ("Horizontal", -1);
 		Host.Run (30);
-		Assert.InRange (H.BobPos.x, -9.5f, -9f);
+		Assert.InRange (H.BobPos.x, -9.45f, -9f);
+		Assert.True (H.F ("Main Camera").transform.position.x - H.BobPos.x < 1.5f);
 
 		H.Start (1, false);
 		Host.SetTouches (new Vector2 (691, 74));
 		Host.Run (30);
 		float x = H.BobPos.x;
 		Assert.True (x > 1f);
+		Assert.Equal (x + 3f, H.F ("Main Camera").transform.position.x, 1);
 		Host.SetTouches (new Vector2 (109, 74));
 		Host.Run (40);
 		Assert.True (H.BobPos.x < x);
@@ -89,6 +98,7 @@ public class Jobs {
 		Assert.Equal (1, H.P ("zvezdi"));
 		Assert.Equal (2, H.P ("HP"));
 		Assert.Equal ("serdce_full", Serdce (1).sprite.name);
+		Assert.Equal (0.6274f, H.F ("B").GetComponent<Image> ().color.a, 3);
 		Assert.True (H.Heard ("sound: monetkaPik"));
 	}
 
@@ -155,6 +165,10 @@ public class Jobs {
 		float x = H.BobPos.x;
 		Host.Run (30);
 		Assert.Equal (x + 1f, H.BobPos.x, 1);
+		Host.Run (150);
+		x = p.transform.position.x;
+		Host.Run (10);
+		Assert.True (p.transform.position.x < x);
 		H.Put (-5f, 0f, 3);
 		H.Put (-3f, 0f, 3);
 		Assert.Equal ("collkit", H.Bob.transform.parent.name);
@@ -169,6 +183,7 @@ public class Jobs {
 		Scenes.Box (k, 1, 1, 1);
 		kamenuka ka = k.AddComponent<kamenuka> ();
 		ka.enabled = false;
+		H.Enemy<riba1> ("riba_konec", 1, 0f, 4f);
 		Host.MouseClick (0);
 		float verh = 0f;
 		for (int i = 0; i < 30; i++) {
@@ -179,6 +194,8 @@ public class Jobs {
 		Host.Run (60);
 		Assert.Equal (3.2f, k.transform.position.y, 3);
 		Assert.False (ka.enabled);
+		Host.Run (90);
+		Assert.Null (H.F ("vrag"));
 
 		GameObject b = Scenes.Go ("korobka", null, -5, 3.2f, 0, "korobka");
 		Scenes.Box (b, 1, 1, 1);
@@ -227,6 +244,7 @@ public class Jobs {
 		H.Click ("pauza");
 		Assert.True (H.F ("pauza_menu"));
 		Assert.Equal (0f, Time.timeScale);
+		Assert.False (H.Bob.GetComponent<GoGoBob> ().enabled);
 		Host.SetAxis ("Horizontal", 1);
 		Host.Run (30);
 		Assert.Equal (0f, H.BobPos.x, 2);
@@ -234,6 +252,7 @@ public class Jobs {
 		Host.Run (30);
 		Assert.True (H.BobPos.x > 2f);
 		Assert.Null (H.F ("pauza_menu"));
+		Assert.True (H.F ("interface"));
 	}
 
 	[Fact]
@@ -246,30 +265,34 @@ public class Jobs {
 		Assert.Equal (0, save_optimisations.nomerPoint);
 		Assert.Equal (0f, H.BobPos.x, 1);
 		Assert.Equal (1f, Time.timeScale);
+		H.Put (3f, 0f, 2);
+		H.Put (30f, 0f, 2);
 		H.Put (55f, 0f, 3);
 		H.Click ("dalshe");
 		Host.Run (1);
+		Assert.Equal (0, save_optimisations.nomerPoint);
+		Assert.Equal (1, H.P ("coins"));
 		Assert.Equal (4, H.P ("proideno"));
 		Assert.Equal (0, SceneManager.GetActiveScene ().buildIndex);
 	}
 
 	[Fact]
 	public void L15_InGameShop () {
-		H.Start (1, true, ("coins", 25), ("HP", 1));
+		H.Start (1, true, ("coins", 25), ("HP", 1), ("zvezdi", 2));
 		H.Click ("pauza");
 		H.Click ("magazin3");
 		Assert.Equal ("25", H.Txt ("coins2_text"));
 		H.Click ("kupitJizn");
 		Assert.Equal (2, H.P ("HP"));
 		H.Click ("kupitZvezdu");
-		Assert.Equal (1, H.P ("zvezdi"));
+		Assert.Equal (3, H.P ("zvezdi"));
 		H.Click ("kupitZvezdu");
 		Assert.Equal ("5", H.Txt ("coins2_text"));
 		H.Click ("zakrit");
 		H.Click ("prodoljit");
 		Assert.Equal ("serdce_full", Serdce (1).sprite.name);
 		Assert.Equal ("5", H.Txt ("coins_text"));
-		Assert.Equal (0.6274f, H.F ("B").GetComponent<Image> ().color.a, 3);
+		Assert.Equal (0.8274f, H.F ("B").GetComponent<Image> ().color.a, 3);
 	}
 
 	[Fact]
@@ -319,13 +342,14 @@ public class Jobs {
 
 	[Fact]
 	public void M3_BuyStarsAndLives () {
-		H.Start (0, false, ("coins", 20), ("HP", 1));
+		H.Start (0, false, ("coins", 20), ("HP", 1), ("zvezdi", 2));
 		H.Click ("knopkaMagazin");
 		H.Click ("kupitJizn");
 		Assert.Equal (2, H.P ("HP"));
 		Assert.Equal ("serdce_full", H.Spr ("serdce1"));
 		H.Click ("kupitZvezdu");
-		Assert.Equal (1, H.P ("zvezdi"));
+		Assert.Equal (3, H.P ("zvezdi"));
+		Assert.Equal ("zvezda_full", H.Spr ("zvezda2"));
 		Assert.Equal ("0", H.Txt ("monet1"));
 		H.Click ("kupitJizn");
 		Assert.Equal (2, H.P ("HP"));
@@ -382,6 +406,9 @@ public class Jobs {
 		Assert.True (a.enabled);
 		Assert.Null (H.F ("vikl"));
 		H.Click ("zvuk");
+		H.Load (0);
+		Assert.False (H.F ("Main Camera").GetComponent<AudioSource> ().enabled);
+		Assert.True (H.F ("vikl"));
 		H.Load (1);
 		Assert.False (H.F ("Main Camera").GetComponent<AudioSource> ().enabled);
 
@@ -403,6 +430,9 @@ public class Jobs {
 		H.Click ("zvuk2");
 		Assert.Equal (1, H.P ("zvukOn"));
 		Assert.All (shari, n => Assert.True (H.F (n).GetComponent<AudioSource> ().enabled));
+		H.Click ("zvuk2");
+		Assert.Equal (-1, H.P ("zvukOn"));
+		Assert.All (shari, n => Assert.False (H.F (n).GetComponent<AudioSource> ().enabled));
 	}
 
 	[Fact]
@@ -423,6 +453,7 @@ public class Jobs {
 	[Fact]
 	public void O2_StarBoss () {
 		H.Start (1);
+		Object.Destroy (H.F ("ulitka"));
 		boss_zvezda boss = H.Boss (10f);
 		Transform b = boss.transform;
 		Host.Run (90);
@@ -444,9 +475,17 @@ public class Jobs {
 		Assert.Equal (-80f, boss.smalaJiznei.localPosition.x, 1);
 		Host.Run (130);
 		Assert.Equal ("riba_zubi", boss.collBosstrig.tag);
-		for (int i = 0; i < 4; i++) {
-			boss.MinusJiznZv ();
+		boss.MinusJiznZv ();
+		boss.MinusJiznZv ();
+		H.Put (b.position.x + 5f, 0f);
+		for (int i = 0; i < 300 && !boss.right; i++) {
+			Host.Run (1);
 		}
+		x = b.position.x;
+		Host.Run (30);
+		Assert.InRange (b.position.x - x, 2.8f, 3.2f);
+		boss.MinusJiznZv ();
+		boss.MinusJiznZv ();
 		Assert.Equal ("Untagged", boss.collBosstrig.tag);
 		Host.Run (200);
 		Assert.True (boss.stolb_otkr.position.y < -1f);
@@ -464,6 +503,7 @@ public class Jobs {
 		Host.Run (30);
 		Assert.Equal (0f, p2.localPosition.z, 2);
 		Assert.True ((c1.rotation * Vector3.up).y < 0f);
+		Assert.True ((c1.rotation * Vector3.up).z > 0f);
 		Host.Run (60);
 		Assert.Equal (1.25f, p2.localPosition.z, 1);
 		Host.Run (240);
@@ -480,18 +520,24 @@ public class Jobs {
 	[Fact]
 	public void O4_ChainLift () {
 		H.Start (1);
-		chainGo ch = Scenes.Go ("chain", null, 0, 10).AddComponent<chainGo> ();
-		ch.chain = Scenes.Go ("cep", null, 0, 10).AddComponent<MeshRenderer> ().transform;
 		GameObject plita = Scenes.Go ("plita", null, 0, 0);
 		plita.AddComponent<plastina_verh_vniz> ();
 		Host.MarkAsset (plita);
-		ch.plastina = plita.transform;
+		chainGo ch = null;
+		foreach (bool vniz in new[] { true, false }) {
+			ch = Scenes.Go ("chain", null, vniz ? 0 : 5, 10).AddComponent<chainGo> ();
+			ch.vniz = vniz;
+			ch.chain = Scenes.Go ("cep", null, 0, 10).AddComponent<MeshRenderer> ().transform;
+			ch.plastina = plita.transform;
+		}
 		Host.Run (90);
-		Transform p = H.F ("plita(Clone)").transform;
-		Assert.Equal (17.5f - 1f, p.position.y, 1);
-		Assert.True (ch.chain.GetComponent<MeshRenderer> ().material.GetTextureOffset ("_MainTex").x > 1f);
+		var y = Host.Objects ().Where (g => g.name == "plita(Clone)").Select (g => g.transform.position.y).OrderBy (v => v).ToList ();
+		Assert.Equal (2, y.Count);
+		Assert.Equal (2.5f + 1f, y[0], 1);
+		Assert.Equal (17.5f - 1f, y[1], 1);
+		Assert.True (ch.chain.GetComponent<MeshRenderer> ().material.GetTextureOffset ("_MainTex").x < -1f);
 		Host.Run (600);
-		Assert.Equal (2, Host.Objects ().Count (g => g.name == "plita(Clone)"));
+		Assert.Equal (4, Host.Objects ().Count (g => g.name == "plita(Clone)"));
 	}
 
 	[Fact]
@@ -509,10 +555,12 @@ public class Jobs {
 		Assert.True (H.F ("iskri"));
 		Host.Run (50);
 		Assert.True (H.F ("ogon"));
+		Assert.True (lava.localPosition.y > 0.1f);
 		Assert.True (struya.localPosition.y > 5f);
 		Host.Run (420);
 		Assert.Equal (4f, struya.localPosition.y, 2);
 		Assert.Null (H.F ("iskri"));
+		Assert.Null (H.F ("ogon"));
 
 		GameObject g2 = Scenes.Go ("geizer2", null, 10, 20);
 		Transform s2 = Scenes.Go ("struya2", g2.transform, 0, 4).transform;
@@ -522,6 +570,7 @@ public class Jobs {
 		Assert.Equal (4f + 7f * 3f, s2.localPosition.y, 0);
 		Host.Run (130);
 		Assert.Equal (4f, s2.localPosition.y, 2);
+		Assert.True (H.F ("iskri2"));
 	}
 
 	[Fact]
@@ -544,6 +593,8 @@ public class Jobs {
 		Assert.False (p.GetComponent<Rigidbody> ().isKinematic);
 		Host.Run (30);
 		Assert.Null (H.F ("plevok(Clone)"));
+		Host.Run (65);
+		Assert.True (H.F ("plevok(Clone)"));
 	}
 
 	[Fact]
@@ -555,6 +606,7 @@ public class Jobs {
 		s.pan2 = Scenes.Ui ("pan2", null);
 		Host.Run (2);
 		Assert.Null (H.F ("pan1"));
+		Assert.Null (H.F ("pan2"));
 		Assert.True (H.Bob.GetComponent<Animator> ().GetBool ("nesetYascik"));
 		Host.Run (90);
 		Assert.Equal ("ruka", s.sunduk.parent.name);
@@ -565,7 +617,7 @@ public class Jobs {
 	[Fact]
 	public void O8_FpsCounter () {
 		H.Start (1);
-		Host.Run (70);
+		Host.Run (130);
 		Assert.InRange (int.Parse (H.Txt ("fps")), 59, 60);
 	}
 }

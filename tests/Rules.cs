@@ -159,27 +159,30 @@ public class Rules {
 
 	[Fact]
 	public void BossDecor_And_BossStones () {
-		H.Start (1);
+		H.Start (1, false, ("zvezdi", 1));
 		boss_zvezda boss = H.Boss (40f);
-		GameObject d = Scenes.Go ("decor", null, 0, 6);
+		GameObject d = Scenes.Go ("decor", null, 2, 0.75f);
 		Scenes.Body (d, true);
 		Scenes.Box (d, 1, 1, 1);
 		H.Model (d.transform);
 		d.AddComponent<boss_zvezda_decor> ().zvezda_Natural = boss.transform;
 		Host.Run (30);
-		Assert.Equal (3f, d.transform.position.x, 0);
-		d.GetComponent<boss_zvezda_decor> ().MinusJiznZv ();
+		Assert.Equal (5f, d.transform.position.x, 0);
+		H.Click ("B");
+		Host.Run (60);
 		Assert.Equal (-80f, boss.smalaJiznei.localPosition.x, 1);
+		Assert.Null (H.F ("snarad_zvezda(Clone)"));
 		d.transform.position = new Vector3 (0, -10, 0);
 		Host.Run (10);
 		Assert.Null (H.F ("decor"));
 
 		Scenes.Go ("kamni", null, -5, 1).AddComponent<BoxCollider> ().gameObject.AddComponent<bossKamni_vbok> ();
 		GameObject riba = Scenes.Go ("riba", null, -5, 2.2f, 0, "riba_zubi");
-		Scenes.Body (riba, false);
+		Scenes.Body (riba, false).constraints = RigidbodyConstraints.FreezeRotation;
 		Scenes.Box (riba, 1, 1, 1);
 		Host.Run (20);
 		Assert.True (riba.transform.position.y > 2.2f);
+		Assert.True (riba.transform.position.z < 0f);
 	}
 
 	[Fact]
