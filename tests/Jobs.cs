@@ -379,6 +379,9 @@ public class Jobs {
 		Host.Run (10);
 		Assert.Equal (2, SceneManager.GetActiveScene ().buildIndex);
 		H.Load (0);
+		H.Click ("uroven1");
+		Host.Run (10);
+		H.Load (0);
 		Assert.InRange (H.F ("Main Camera").transform.position.x, 5.4f, 5.5f);
 	}
 
