@@ -20,7 +20,7 @@ namespace UnityEngine {
     public class Animator : Behaviour {
         public float speed = 1;
         Dictionary<string, float> v = new();
-        public readonly List<string> firedTriggers = new(); // every SetTrigger name, in order
+        readonly List<string> firedTriggers = new(); // every SetTrigger name, in order
         public void SetBool(string name, bool value) => v[name] = value ? 1 : 0;
         public bool GetBool(string name) => GetFloat(name) != 0;
         public void SetFloat(string name, float value) => v[name] = value;
@@ -45,7 +45,6 @@ namespace UnityEngine {
 
     public class ParticleSystem : Component {
         public int playCount;
-        public bool isPlaying => playCount > 0;
         public void Play() => playCount++;
     }
 
