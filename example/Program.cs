@@ -62,7 +62,13 @@ public static class Program {
 				Host.Print ("nothing to click: " + s[1]);
 			}
 			break;
-		case "look": Look (); break;
+		case "look":
+			if (s.Length > 1) {
+				LookAt (s[1]);
+			} else {
+				Look ();
+			}
+			break;
 		default: Host.Print ("? " + string.Join (" ", s)); break;
 		}
 	}
@@ -87,6 +93,44 @@ public static class Program {
 				Vector3 p = g.transform.position;
 				Host.Print ("  " + g.name + ": at " + string.Format (CultureInfo.InvariantCulture, "{0:0.00} {1:0.00} {2:0.00}", p.x, p.y, p.z));
 			}
+		}
+	}
+
+	// the active object NAME and all below it: place, turn, tag, what holds it, what is hidden or off
+	static void LookAt (string name) {
+		GameObject g = GameObject.Find (name);
+		if (g == null) {
+			Host.Print ("nothing to look at: " + name);
+			return;
+		}
+		Describe (g.transform, "  ");
+	}
+
+	static float Deg (float a) {
+		return (float) Math.Round (a) % 360 + 0f;
+	}
+
+	static void Describe (Transform t, string indent) {
+		GameObject g = t.gameObject;
+		Vector3 p = t.position, e = t.eulerAngles;
+		string line = indent + g.name + string.Format (CultureInfo.InvariantCulture, ": at {0:0.00} {1:0.00} {2:0.00}, turned {3:0} {4:0} {5:0}", p.x, p.y, p.z, Deg (e.x), Deg (e.y), Deg (e.z));
+		if (g.tag != "Untagged") {
+			line += ", tag " + g.tag;
+		}
+		if (indent == "  " && t.parent != null) {
+			line += ", on " + t.parent.name;
+		}
+		if (!g.activeSelf) {
+			line += ", hidden";
+		}
+		foreach (Behaviour b in g.GetComponents<Behaviour> ()) {
+			if (!b.enabled) {
+				line += ", " + b.GetType ().Name + " off";
+			}
+		}
+		Host.Print (line);
+		for (int i = 0; i < t.childCount; i++) {
+			Describe (t.GetChild (i), indent + "  ");
 		}
 	}
 }

@@ -6,19 +6,20 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// Builds the game's scenes in code, the part that Unity's scene files play: scene 0 is the main
-/// menu, 1 to 17 a level (one layout serves every index). Art is named blank placeholders.
+/// menu, 1 to 17 a level (scene 2 has the layout with every level object, the others one plain
+/// layout). Art is named blank placeholders.
 /// </summary>
 public static class Scenes {
 
 	public const int Zemlya = 0, Igrok = 9, Bonus = 10, Vragi = 11;
-	public static GameObject Bob, Snarad;		// prefab assets
+	public static GameObject Bob, Snarad, Plita, Plevok;		// prefab assets
 	static Dictionary<string, Sprite> kartinki = new Dictionary<string, Sprite> ();
 
 	public static void Register () {
 		kartinki.Clear ();
 		Host.RegisterScene ("Menu", BuildMenu);
 		for (int i = 1; i <= 17; i++) {
-			Host.RegisterScene ("Level" + i, BuildLevel);
+			Host.RegisterScene ("Level" + i, i == 2 ? BuildLevel2 : BuildLevel);
 		}
 		Snarad = Go ("snarad_zvezda", null, 0, 0, 0, null, 2);
 		Body (Snarad, true);
@@ -27,6 +28,16 @@ public static class Scenes {
 		Host.MarkAsset (Snarad);
 		Bob = BuildBob ();
 		Host.MarkAsset (Bob);
+		Plita = Go ("plita", null, 0, 0);
+		Body (Plita, true);
+		Box (Plita, 2.5f, 0.3f, 2);
+		Plita.AddComponent<plastina_verh_vniz> ();
+		Host.MarkAsset (Plita);
+		Plevok = Go ("plevok", null, 0, 0, 0, null, Vragi);
+		Body (Plevok, true);
+		Box (Plevok, 0.3f, 0.3f, 0.3f);
+		Plevok.AddComponent<guseneca_plevok> ();
+		Host.MarkAsset (Plevok);
 	}
 
 	public static Sprite Spr (string n) {
@@ -142,30 +153,247 @@ public static class Scenes {
 		return g;
 	}
 
+	// первый вид уровня: монетки, звезда, бургер, улитка, яма, чекпоинт, финиш
 	static void BuildLevel () {
-		GameObject cam = Go ("Main Camera", null, 3, 2, -10, "MainCamera");
-		cam.AddComponent<Camera> ();
-		cam.AddComponent<AudioSource> ();
-		Menuha menuha = cam.AddComponent<Menuha> ();
-		cam.AddComponent<perezapuskUrovna> ().enabled = false;
-		Box (Go (">", cam.transform, 1.4f, -0.8f, 2, null, 5), 0.5f, 0.5f, 0.1f, true);
-		Box (Go ("<", cam.transform, -1.4f, -0.8f, 2, null, 5), 0.5f, 0.5f, 0.1f, true);
-
+		Transform start = Obshee ();
 		// земля с ямой от 20 до 24, стены по краям
 		Box (Go ("zemlya", null, 5, -0.5f), 30, 1, 4);
 		Box (Go ("zemlya2", null, 42, -0.5f), 36, 1, 4);
 		Box (Go ("stena", null, -10.5f, 1.5f), 1, 3, 4);
 		Box (Go ("stena2", null, 60.5f, 1.5f), 1, 3, 4);
 
-		GameObject start = Go ("start", null, 0, 0);
-		start.AddComponent<save_optimisations> ().pers = Bob.transform;
-		Box (Go ("1", start.transform, 30, 0.5f, 0, "checkpoint", 2), 1, 1, 1, true);
+		Box (Go ("1", start, 30, 0.5f, 0, "checkpoint", 2), 1, 1, 1, true);
 		Box (Go ("finish", null, 55, 0.5f, 0, "checkpoint", 2), 1, 1, 1, true);
 		Box (Go ("monetka", null, 3, 0.5f, 0, "coin", Bonus), 0.5f, 0.5f, 0.5f, true);
 		Box (Go ("monetka", null, 4, 0.5f, 0, "coin", Bonus), 0.5f, 0.5f, 0.5f, true);
 		Box (Go ("zvezda", null, 6, 0.5f, 0, "zvezda", Bonus), 0.5f, 0.5f, 0.5f, true);
 		Box (Go ("burger", null, 8, 0.5f, 0, "burger", Bonus), 0.5f, 0.5f, 0.5f, true);
 		Ulitka (16, 0.4f);
+	}
+
+	// второй вид уровня: все объекты уровня по x, в том порядке, в каком их встречает игрок
+	static void BuildLevel2 () {
+		Transform start = Obshee ();
+		Transform ui = GameObject.Find ("interface").transform;
+		// земля с ямами, уступ между лифтами, стены по краям
+		Grunt ("zemlya", -11, 24);
+		Grunt ("zemlya2", 26, 32);
+		Grunt ("zemlya3", 39.5f, 124);
+		Grunt ("ustup", 127, 137, 6);
+		Grunt ("zemlya4", 140, 176);
+		Grunt ("zemlya5", 180, 246);
+		Box (Go ("stena", null, -10.5f, 1.5f), 1, 3, 4);
+		Box (Go ("stena2", null, 245.5f, 1.5f), 1, 3, 4);
+		foreach (float x in new float[] { 3, 4, 12, 28, 45, 70, 85, 95 }) {
+			Box (Go ("monetka", null, x, 0.5f, 0, "coin", Bonus), 0.5f, 0.5f, 0.5f, true);
+		}
+		foreach (float x in new float[] { 6, 142, 143.5f, 145 }) {
+			Box (Go ("zvezda", null, x, 0.5f, 0, "zvezda", Bonus), 0.5f, 0.5f, 0.5f, true);
+		}
+		Box (Go ("burger", null, 157, 0.5f, 0, "burger", Bonus), 0.5f, 0.5f, 0.5f, true);
+
+		// 1. камень с рыбой на нем, ящик с улиткой между столбиками: их бьют снизу
+		Kamen ("kamen", 10).AddComponent<kamenuka> ().enabled = false;
+		Vrag<riba1> ("riba", "riba_konec", 2, 10, 3.9f);
+		Box (Go ("stolbik", null, 15, 3.95f), 1, 2.5f, 1);
+		Box (Go ("stolbik2", null, 19, 3.95f), 1, 2.5f, 1);
+		Kamen ("kamen2", 16).AddComponent<kamenuka> ().enabled = false;
+		Kamen ("korobka", 17).AddComponent<korobka> ().enabled = false;
+		Kamen ("kamen3", 18).AddComponent<kamenuka> ().enabled = false;
+		Ulitka (17, 4.1f);
+
+		// 2. камень над ямой рушится, когда на него встают
+		GameObject r = Go ("razlom", null, 25, -0.25f);
+		Box (r, 2, 0.5f, 2);
+		Box (Go ("verh", r.transform, 0, 0.35f, 0, "kamen_razlom", 2), 2, 0.3f, 1, true);
+		r.AddComponent<kamenuka_razlom> ().enabled = false;
+
+		// 3. платформа над ямой едет, когда на нее встают; collkit держит Боба до stopkit
+		GameObject p = Go ("plastina", null, 34, -0.25f);
+		Box (p, 3, 0.5f, 2);
+		p.AddComponent<plastina_pravo_levo1> ();
+		Box (Go ("kit", p.transform, 0, 0.5f, 0, "plastina_parent", 2), 2.5f, 0.6f, 1, true);
+		Box (Go ("collkit", null, 44, 0.5f, 0, "plastina_parent", 2), 1, 6, 1, true);
+		Box (Go ("stopkit", null, 47, 0.5f, 0, "plastina_parent", 2), 1, 6, 1, true);
+
+		// 4. улитка ходит между стенами
+		Box (Go ("stena3", null, 52, 0.75f), 1, 1.5f, 4);
+		Box (Go ("stena4", null, 62, 0.75f), 1, 1.5f, 4);
+		Ulitka (57, 0.4f).name = "ulitka2";
+
+		// 5. медуза (сверху топчут, снизу щупальца), гусеница плюется, осьминог
+		Transform med = Vrag<medusa> ("medusa", "medusa", 4, 68, 1.5f).transform;
+		Box (Go ("shupalca", med, 0, -0.8f, 0, "medusa_shipi", Vragi), 0.8f, 1, 1, true);
+		gusenica_scr gus = Vrag<gusenica_scr> ("gusenica", "gusenica", 3, 80, 0.4f, 0.6f);
+		Box (gus.gameObject, 1.2f, 0.8f, 1);
+		gus.gameObject.AddComponent<Animator> ();
+		gus.plevok = Plevok.transform;
+		gus.rot = Go ("rot", gus.transform, -0.8f, 0.3f).transform;
+		Box (Vrag<Boss_Osminog> ("osminog", "osminog", 8, 90, 0.75f, 0.85f).gameObject, 2, 1.5f, 1);
+
+		// 6. пилы: крутится; качается после задержки; start_pili 2 пускает большую пилу с точки 2
+		Transform pila1 = Go ("pila1", null, 100, 2).AddComponent<circularka1> ().transform;
+		GameObject pila2 = Go ("pila2", null, 104, 1);
+		Go ("plastina", pila2.transform, 0, 0);
+		pila2.AddComponent<circularka2> ().doNachala = 2;
+		Box (Go ("2", null, 110, 0.5f, 0, "start_pili", 2), 1, 6, 1, true);
+		GameObject full = Go ("cirkularkaFull", null, 61.3f, 0);
+		for (int i = 0; i < 6; i++) {
+			Go ("disk" + i, full.transform, 0, i == 1 ? 2.5f : -1f);
+		}
+		full.transform.rotation = Quaternion.Euler (0, 270, 0);		// -z пилы идет по +x
+		full.AddComponent<circularka3> ().enabled = false;
+
+		// 7. цепные лифты: вверх на уступ и вниз с него
+		chainGo vverh = Lift ("lift", 125.5f, false);
+		chainGo vniz = Lift ("lift2", 138.5f, true);
+
+		// 8. гейзеры
+		GameObject g = Go ("geizer", null, 148, 0);
+		Go ("struya", g.transform, 0, 4);
+		Go ("ogon", Go ("lava", g.transform, 0, 0).transform, 0, 0).SetActive (false);
+		Go ("iskri", g.transform, 0, 0).SetActive (false);
+		g.AddComponent<geizer1> ().ojidanie = 2;
+		GameObject g2 = Go ("geizer2", null, 154, 0);
+		Go ("struya2", g2.transform, 0, 4);
+		Go ("iskri2", g2.transform, 0, 0).SetActive (false);
+		g2.AddComponent<geizer2> ().ojidanie = 1;
+
+		// 9. чекпоинт 1; vkl_obj пускает декор босса к яме и роняет рыбу на камни босса;
+		// на арене рыба, что оглушает босса, босс (его включает второй vkl_obj) и столб
+		Box (Go ("1", start, 162, 0.5f, 0, "checkpoint", 2), 1, 10, 1, true);
+		Transform stolb = Go ("stolb", null, 206, 5).transform;
+		Box (stolb.gameObject, 1, 10, 4);
+		boss_zvezda boss = Boss (200, (RectTransform) Img ("smala", ui, "smala").transform, stolb);
+		boss.right = false;
+		GameObject decor = Go ("decor", null, 168, 0.75f, 0, null, Vragi);
+		Body (decor, false);
+		Box (decor, 1.5f, 1.5f, 1);
+		Model (decor.transform);
+		decor.AddComponent<boss_zvezda_decor> ().zvezda_Natural = boss.transform;
+		GameObject riba3 = Go ("riba3", null, 186, 5, 0, "riba_zubi", Vragi);
+		Body (riba3, false).constraints = RigidbodyConstraints.FreezeRotation;
+		Box (riba3, 0.8f, 0.8f, 0.8f);
+		Vkl (164, "nachalo", decor, riba3);
+		Box (Go ("kamni", null, 186, 1), 2, 2, 4).gameObject.AddComponent<bossKamni_vbok> ();
+		GameObject riba2 = Go ("riba2", null, 194, 0.6f, 0, "riba_zubi", Vragi);
+		Body (riba2, true);
+		Box (riba2, 0.8f, 1.2f, 1, true);
+		Vkl (189, "arena", boss.gameObject);
+
+		// 10. vkl_obj в конце: Боб уносит сундук, управление прячется; потом финиш
+		bob_unosit_sunduk su = Go ("konec", null, 215, 0).AddComponent<bob_unosit_sunduk> ();
+		su.sunduk = Go ("sunduk", null, 216.5f, 0.4f).transform;
+		su.pan1 = ui.gameObject;
+		su.pan2 = GameObject.Find ("strelki");
+		Vkl (215, "konec_igri", su.gameObject);
+		Box (Go ("finish", null, 225, 0.5f, 0, "checkpoint", 2), 1, 10, 1, true);
+
+		// звук семи источников: пилы, гейзеры, лифты
+		GameObject zv = KnopkaZvuka ("zvuk2", ui);
+		Zvuk_On_Off2 z = zv.AddComponent<Zvuk_On_Off2> ();
+		zv.AddComponent<Button> ().onClick.AddListener (z.OnOffZvuk);
+		Transform[] shari = { pila1, pila2.transform, full.transform, g.transform, g2.transform, vniz.transform, vverh.transform };
+		foreach (Transform t in shari) {
+			t.gameObject.AddComponent<AudioSource> ();
+		}
+		z.shar1 = shari[0];
+		z.shar2 = shari[1];
+		z.shar3 = shari[2];
+		z.shar4 = shari[3];
+		z.shar11 = shari[4];
+		z.shar22 = shari[5];
+		z.shar33 = shari[6];
+	}
+
+	// земля от x1 до x2 с верхом на высоте verh
+	static void Grunt (string name, float x1, float x2, float verh = 0) {
+		Box (Go (name, null, (x1 + x2) / 2, (verh - 1) / 2), x2 - x1, verh + 1, 4);
+	}
+
+	// блок на высоте прыжка (низ на 2.7)
+	static GameObject Kamen (string name, float x) {
+		GameObject k = Go (name, null, x, 3.2f, 0, name.StartsWith ("korobka") ? "korobka" : "kamen");
+		Box (k, 1, 1, 1);
+		return k;
+	}
+
+	// чекпоинт vkl_obj: включает своего первого ребенка, в котором лежит vnutri
+	static void Vkl (float x, string name, params GameObject[] vnutri) {
+		GameObject v = Go ("vkl_obj", null, x, 0.5f, 0, "checkpoint", 2);
+		Box (v, 1, 10, 1, true);
+		Transform k = Go (name, v.transform, 0, 0).transform;
+		foreach (GameObject o in vnutri) {
+			o.transform.parent = k;
+		}
+		k.gameObject.SetActive (false);
+	}
+
+	// враг: корень с кинематическим телом и T, триггер tag на глубине depth (первый ребенок на высоте vys)
+	static T Vrag<T> (string name, string tag, int depth, float x, float y, float vys = 0) where T : Component {
+		GameObject root = Go (name, null, x, y, 0, null, Vragi);
+		Body (root, true);
+		T t = root.AddComponent<T> ();
+		Transform c = root.transform;
+		for (int i = 0; i < depth; i++) {
+			c = Go ("chast" + i, c, 0, i == 0 ? vys : 0, 0, i == depth - 1 ? tag : null, Vragi).transform;
+		}
+		Box (c.gameObject, 1f, 0.4f, 1f, true);
+		return t;
+	}
+
+	// босс-звезда: модель, кусачий триггер, полоса жизней и столб, который уходит вниз при смерти
+	static boss_zvezda Boss (float x, RectTransform smala, Transform stolb) {
+		GameObject b = Go ("boss", null, x, 0.75f, 0, null, Vragi);
+		Body (b, false);
+		Box (b, 1.5f, 1.5f, 1f);
+		Transform m = Model (b.transform);
+		boss_zvezda z = b.AddComponent<boss_zvezda> ();
+		z.collBosstrig = Box (Go ("zubi", Go ("kost", m, 0, 0).transform, 0, 0, 0, "riba_zubi", Vragi), 1.6f, 1.8f, 1f, true);
+		z.smalaJiznei = smala;
+		z.stolb_otkr = stolb;
+		return z;
+	}
+
+	// ребенок 0 с аниматором, его ребенок 0 - рендерер с двумя материалами
+	static Transform Model (Transform t) {
+		Transform m = Go ("model", t, 0, 0).transform;
+		m.gameObject.AddComponent<Animator> ();
+		Go ("telo", m, 0, 0).AddComponent<MeshRenderer> ().materials = new[] { new Material ("a"), new Material ("b") };
+		return m;
+	}
+
+	// цепь, которая раз в 5 секунд пускает плиту вниз или вверх
+	static chainGo Lift (string name, float x, bool vniz) {
+		chainGo ch = Go (name, null, x, 0).AddComponent<chainGo> ();
+		ch.vniz = vniz;
+		ch.chain = Go ("cep", ch.transform, 0, 0).AddComponent<MeshRenderer> ().transform;
+		ch.plastina = Plita.transform;
+		return ch;
+	}
+
+	// кнопка звука: ребенок 0 с иконками вкл и выкл
+	static GameObject KnopkaZvuka (string name, Transform parent) {
+		GameObject zv = Ui (name, parent);
+		zv.AddComponent<Image> ();
+		Transform ik = Ui ("ikonki", zv.transform).transform;
+		Ui ("vkl", ik);
+		Ui ("vikl", ik).SetActive (false);
+		return zv;
+	}
+
+	// общее для всех уровней: камера, стрелки, старт, интерфейс, меню и магазин
+	static Transform Obshee () {
+		GameObject cam = Go ("Main Camera", null, 3, 2, -10, "MainCamera");
+		cam.AddComponent<Camera> ();
+		cam.AddComponent<AudioSource> ();
+		Menuha menuha = cam.AddComponent<Menuha> ();
+		cam.AddComponent<perezapuskUrovna> ().enabled = false;
+		Transform strelki = Go ("strelki", cam.transform, 0, 0).transform;
+		Box (Go (">", strelki, 1.4f, -0.8f, 2, null, 5), 0.5f, 0.5f, 0.1f, true);
+		Box (Go ("<", strelki, -1.4f, -0.8f, 2, null, 5), 0.5f, 0.5f, 0.1f, true);
+		GameObject start = Go ("start", null, 0, 0);
+		start.AddComponent<save_optimisations> ().pers = Bob.transform;
 
 		// интерфейс: ребенок 4 - пауза
 		Transform ui = Ui ("interface", null).transform;
@@ -218,6 +446,7 @@ public static class Scenes {
 		menuha.menuInterfeisa = ui.gameObject;
 		menuha.menuProigrish = pro.gameObject;
 		menuha.menuViigrash = vig.gameObject;
+		return start.transform;
 	}
 
 	// улитка: ребенок 0 держит ul_shipi (по бокам), раковину и ul_pancer (сверху)
@@ -308,12 +537,8 @@ public static class Scenes {
 		r.panelRate.SetActive (false);
 
 		// звук
-		GameObject zv = Ui ("zvuk", null);
+		GameObject zv = KnopkaZvuka ("zvuk", null);
 		Zvuk_On_Off z = zv.AddComponent<Zvuk_On_Off> ();
-		zv.AddComponent<Image> ();
 		zv.AddComponent<Button> ().onClick.AddListener (z.OnOffZvuk);
-		Transform ik = Ui ("ikonki", zv.transform).transform;
-		Ui ("vkl", ik);
-		Ui ("vikl", ik).SetActive (false);
 	}
 }

@@ -89,6 +89,7 @@ namespace UnityEngine {
         public bool activeInHierarchy => act && (transform.p is null || transform.p.gameObject.activeInHierarchy);
         public void SetActive(bool v) { if (act != v) { act = v; Host.Refresh(this); } }
         public T GetComponent<T>() { foreach (var c in comps) if (c is T t && !c.dead) return t; return default; }
+        public T[] GetComponents<T>() => comps.Where(c => !c.dead).OfType<T>().ToArray();
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         internal Component AddComponent(Type t) {
             var c = (Component)Activator.CreateInstance(t, true);
