@@ -276,9 +276,9 @@ public static class Scenes {
 		Box (riba3, 0.8f, 0.8f, 0.8f);
 		Vkl (164, "nachalo", decor, riba3);
 		Box (Go ("kamni", null, 186, 1), 2, 2, 4).gameObject.AddComponent<bossKamni_vbok> ();
-		GameObject riba2 = Go ("riba2", null, 194, 0.6f, 0, "riba_zubi", Vragi);
+		GameObject riba2 = Go ("riba2", null, 194, 1.95f, 0, "riba_zubi", Vragi);		// прыгает над полом: достает только до зубов босса
 		Body (riba2, true);
-		Box (riba2, 0.8f, 1.2f, 1, true);
+		Box (riba2, 0.8f, 0.8f, 1, true);
 		Vkl (189, "arena", boss.gameObject);
 
 		// 10. vkl_obj в конце: Боб уносит сундук, управление прячется; потом финиш

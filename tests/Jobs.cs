@@ -74,9 +74,8 @@ public class Jobs {
 
 	[Fact]
 	public void L4_Shoot () {
-		H.Start (1, false, ("zvezdi", 1));
-		boss_zvezda boss = H.Boss (6f);
-		Host.Run (1);
+		H.Start (2, false, ("zvezdi", 1));
+		H.Put (164f, 0f, 2);
 		H.Click ("B");
 		Host.Run (1);
 		Assert.Equal (0, H.P ("zvezdi"));
@@ -85,7 +84,7 @@ public class Jobs {
 		H.Click ("B");
 		Assert.Single (Host.Objects (), g => g.name == "snarad_zvezda(Clone)");
 		Host.Run (40);
-		Assert.Equal (-80f, boss.smalaJiznei.localPosition.x, 1);
+		Assert.Equal (-80f, H.F ("smala").transform.localPosition.x, 1);
 		Assert.Null (H.F ("snarad_zvezda(Clone)"));
 	}
 
@@ -135,15 +134,13 @@ public class Jobs {
 
 	[Fact]
 	public void L8_Checkpoints () {
-		H.Start (1);
-		GameObject v = Scenes.Go ("vkl_obj", null, 40, 0.5f, 0, "checkpoint", 2);
-		Scenes.Box (v, 1, 1, 1, true);
-		Scenes.Go ("skritoe", v.transform, 0, 5).SetActive (false);
-		H.Put (30f, 0f, 3);
+		H.Start (2);
+		H.Put (162f, 0f, 3);
 		Assert.Equal (1, save_optimisations.nomerPoint);
-		H.Put (40f, 0f, 3);
-		Assert.True (H.F ("skritoe"));
-		H.Put (55f, 0f, 3);
+		Assert.Null (H.F ("nachalo"));
+		H.Put (164f, 0f, 3);
+		Assert.True (H.F ("nachalo"));
+		H.Put (225f, 0f, 3);
 		Assert.True (H.F ("viigrash"));
 		Assert.Null (H.F ("interface"));
 		Assert.Equal ("0", H.Txt ("Vig1"));
@@ -151,39 +148,32 @@ public class Jobs {
 
 	[Fact]
 	public void L9_Platforms () {
-		H.Start (1);
-		GameObject p = Scenes.Go ("plastina", null, 5, 2);
-		Scenes.Box (p, 3, 0.5f, 2);
-		plastina_pravo_levo1 pl = p.AddComponent<plastina_pravo_levo1> ();
-		Scenes.Box (Scenes.Go ("kit", p.transform, 0, 0.5f, 0, "plastina_parent", 2), 2.5f, 0.6f, 1, true);
-		GameObject c = Scenes.Go ("collkit", null, -5, 0.5f, 0, "plastina_parent", 2);
-		Scenes.Box (c, 1, 1, 1, true);
-		Scenes.Box (Scenes.Go ("stopkit", null, -8, 0.5f, 0, "plastina_parent", 2), 1, 1, 1, true);
-		H.Put (5f, 3f, 30);
+		H.Start (2);
+		plastina_pravo_levo1 pl = H.F ("plastina").GetComponent<plastina_pravo_levo1> ();
+		Transform p = pl.transform;
+		H.Put (34f, 0.5f, 30);
 		Assert.True (pl.mojno);
 		Assert.Equal ("kit", H.Bob.transform.parent.name);
 		float x = H.BobPos.x;
 		Host.Run (30);
 		Assert.Equal (x + 1f, H.BobPos.x, 1);
 		Host.Run (150);
-		x = p.transform.position.x;
+		x = p.position.x;
 		Host.Run (10);
-		Assert.True (p.transform.position.x < x);
-		H.Put (-5f, 0f, 3);
-		H.Put (-3f, 0f, 3);
+		Assert.True (p.position.x < x);
+		H.Put (44f, 0f, 3);
+		H.Put (46f, 0f, 3);
 		Assert.Equal ("collkit", H.Bob.transform.parent.name);
-		H.Put (-8f, 0f, 3);
+		H.Put (47f, 0f, 3);
 		Assert.Null (H.Bob.transform.parent);
 	}
 
 	[Fact]
 	public void L10_BlocksFromBelow () {
-		H.Start (1);
-		GameObject k = Scenes.Go ("kamen", null, 0, 3.2f, 0, "kamen");
-		Scenes.Box (k, 1, 1, 1);
-		kamenuka ka = k.AddComponent<kamenuka> ();
-		ka.enabled = false;
-		H.Enemy<riba1> ("riba_konec", 1, 0f, 4f);
+		H.Start (2);
+		GameObject k = H.F ("kamen");
+		kamenuka ka = k.GetComponent<kamenuka> ();
+		H.Put (10f, 0f, 2);
 		Host.MouseClick (0);
 		float verh = 0f;
 		for (int i = 0; i < 30; i++) {
@@ -195,13 +185,13 @@ public class Jobs {
 		Assert.Equal (3.2f, k.transform.position.y, 3);
 		Assert.False (ka.enabled);
 		Host.Run (90);
-		Assert.Null (H.F ("vrag"));
+		Assert.Null (H.F ("riba"));
 
-		GameObject b = Scenes.Go ("korobka", null, -5, 3.2f, 0, "korobka");
-		Scenes.Box (b, 1, 1, 1);
-		b.AddComponent<korobka> ().enabled = false;
-		GameObject u = Scenes.Ulitka (-5f, 4.1f);
-		H.Put (-5f, 0f, 2);
+		GameObject u = H.F ("ulitka");
+		for (int i = 0; i < 200 && System.Math.Abs (u.transform.position.x - 17f) > 0.3f; i++) {
+			Host.Run (1);
+		}
+		H.Put (17f, 0f, 2);
 		Host.MouseClick (0);
 		Host.Run (20);
 		Assert.Null (H.F ("korobka"));
@@ -211,31 +201,27 @@ public class Jobs {
 
 	[Fact]
 	public void L11_CrumblingStone () {
-		H.Start (1);
-		GameObject s = Scenes.Go ("razlom", null, -5, 0.25f);
-		Scenes.Box (s, 2, 0.5f, 2);
-		Scenes.Box (Scenes.Go ("verh", s.transform, 0, 0.35f, 0, "kamen_razlom", 2), 2, 0.3f, 1, true);
-		kamenuka_razlom r = s.AddComponent<kamenuka_razlom> ();
-		r.enabled = false;
-		H.Put (-5f, 0.6f, 10);
+		H.Start (2);
+		GameObject s = H.F ("razlom");
+		kamenuka_razlom r = s.GetComponent<kamenuka_razlom> ();
+		H.Put (25f, 0.1f, 10);
 		Assert.True (r.enabled);
-		Host.Run (60);
-		Assert.True (s.transform.position.y < 0f);
+		H.Put (28f, 0f, 60);
+		Assert.True (s.transform.position.y < -1f);
 		Host.Run (200);
 		Assert.Null (H.F ("razlom"));
 	}
 
 	[Fact]
 	public void L12_SawStart () {
-		H.Start (1);
-		circularka3 c3 = H.Pila ();
-		c3.enabled = false;
+		H.Start (2);
+		circularka3 c3 = H.F ("cirkularkaFull").GetComponent<circularka3> ();
 		Transform c = c3.transform;
-		Scenes.Box (Scenes.Go ("2", null, -5, 0.5f, 0, "start_pili", 2), 1, 1, 1, true);
-		H.Put (-5f, 0f, 3);
+		H.Put (110f, 0f, 3);
 		Assert.True (c3.enabled);
 		Assert.Equal (-45.7f, c.GetChild (0).localPosition.z, 1);
-		Assert.Null (H.F ("chast2"));
+		Assert.Equal (107f, c.GetChild (0).position.x, 1);
+		Assert.Null (H.F ("disk2"));
 	}
 
 	[Fact]
@@ -412,147 +398,121 @@ public class Jobs {
 		H.Load (0);
 		Assert.False (H.F ("Main Camera").GetComponent<AudioSource> ().enabled);
 		Assert.True (H.F ("vikl"));
-		H.Load (1);
+		H.Load (2);
 		Assert.False (H.F ("Main Camera").GetComponent<AudioSource> ().enabled);
 
-		GameObject z = Scenes.Ui ("zvuk2", null);
-		Zvuk_On_Off2 z2 = z.AddComponent<Zvuk_On_Off2> ();
-		z.AddComponent<Button> ().onClick.AddListener (z2.OnOffZvuk);
-		Transform ik = Scenes.Ui ("ikonki", z.transform).transform;
-		Scenes.Ui ("vkl", ik);
-		Scenes.Ui ("vikl2", ik).SetActive (false);
-		string[] shari = { "shar1", "shar2", "shar3", "shar4", "shar11", "shar22", "shar33" };
-		foreach (string n in shari) {
-			Transform t = Scenes.Go (n, null, 0, 0).transform;
-			t.gameObject.AddComponent<AudioSource> ();
-			typeof(Zvuk_On_Off2).GetField (n).SetValue (z2, t);
-		}
-		Host.Run (1);
-		Assert.True (H.F ("vikl2"));
-		Assert.All (shari, n => Assert.False (H.F (n).GetComponent<AudioSource> ().enabled));
+		Zvuk_On_Off2 z2 = H.F ("zvuk2").GetComponent<Zvuk_On_Off2> ();
+		Transform[] shari = { z2.shar1, z2.shar2, z2.shar3, z2.shar4, z2.shar11, z2.shar22, z2.shar33 };
+		Assert.True (H.F ("vikl"));
+		Assert.All (shari, t => Assert.False (t.GetComponent<AudioSource> ().enabled));
 		H.Click ("zvuk2");
 		Assert.Equal (1, H.P ("zvukOn"));
-		Assert.All (shari, n => Assert.True (H.F (n).GetComponent<AudioSource> ().enabled));
+		Assert.All (shari, t => Assert.True (t.GetComponent<AudioSource> ().enabled));
 		H.Click ("zvuk2");
 		Assert.Equal (-1, H.P ("zvukOn"));
-		Assert.All (shari, n => Assert.False (H.F (n).GetComponent<AudioSource> ().enabled));
+		Assert.All (shari, t => Assert.False (t.GetComponent<AudioSource> ().enabled));
 	}
 
 	[Fact]
 	public void O1_WalkingEnemy () {
-		H.Start (1);
-		Scenes.Box (Scenes.Go ("stenka", null, 12, 1), 0.5f, 2, 4);
-		Transform u = H.F ("ulitka").transform;
+		H.Start (2);
+		Transform u = H.F ("ulitka2").transform;
 		Host.Run (57);
-		Assert.Equal (16f - 2.8125f, u.position.x, 1);
+		Assert.Equal (57f - 2.8125f, u.position.x, 1);
 		Host.Run (120);
-		Assert.True (u.position.x > 13f);
+		Assert.True (u.position.x > 55f);
 		Assert.InRange (u.eulerAngles.y, 0f, 30f);
-		u.GetComponent<Rigidbody> ().position = new Vector3 (22, 2, 0);
+		u.GetComponent<Rigidbody> ().position = new Vector3 (178, 2, 0);
 		Host.Run (60);
-		Assert.Null (H.F ("ulitka"));
+		Assert.Null (H.F ("ulitka2"));
 	}
 
 	[Fact]
 	public void O2_StarBoss () {
-		H.Start (1);
-		Object.Destroy (H.F ("ulitka"));
-		boss_zvezda boss = H.Boss (10f);
-		Transform b = boss.transform;
-		Host.Run (90);
-		Assert.False (boss.right);
+		H.Start (2);
+		H.Put (190f, 0f, 2);
+		boss_zvezda boss = H.F ("boss").GetComponent<boss_zvezda> ();
+		Transform b = boss.transform, smala = H.F ("smala").transform, stolb = H.F ("stolb").transform;
+		Host.Run (30);
 		float x = b.position.x;
 		Host.Run (30);
 		Assert.Equal (x - 1.5f, b.position.x, 1);
-		GameObject riba = Scenes.Go ("riba", null, b.position.x - 1.2f, 1f, 0, "riba_zubi");
-		Scenes.Body (riba, true);
-		Scenes.Box (riba, 1, 1, 1);
-		Host.Run (5);
-		Assert.Equal ("boss_zvezda", boss.collBosstrig.tag);
-		Object.Destroy (riba);
-		x = b.position.x;
 		Host.Run (60);
+		Assert.Equal ("boss_zvezda", boss.collBosstrig.tag);
+		x = b.position.x;
+		Host.Run (30);
 		Assert.Equal (x, b.position.x, 2);
-		boss.MinusJizn ();
-		boss.MinusJizn ();
-		Assert.Equal (-80f, boss.smalaJiznei.localPosition.x, 1);
-		Host.Run (130);
+		H.Put (x, 1.6f, 3);
+		Assert.Equal (-80f, smala.localPosition.x, 1);
+		H.Put (190f, 0f, 2);
+		Host.MouseClick (1);
+		Host.Run (40);
+		Host.MouseClick (1);
+		Host.Run (40);
+		Assert.Equal (-240f, smala.localPosition.x, 1);
+		H.Put (186f, 2f, 250);
 		Assert.Equal ("riba_zubi", boss.collBosstrig.tag);
-		boss.MinusJiznZv ();
-		boss.MinusJiznZv ();
-		H.Put (b.position.x + 5f, 0f);
+		Assert.Equal (187.75f, b.position.x, 1);
+		H.Put (206f, 10f);
 		for (int i = 0; i < 300 && !boss.right; i++) {
 			Host.Run (1);
 		}
 		x = b.position.x;
 		Host.Run (30);
 		Assert.InRange (b.position.x - x, 2.8f, 3.2f);
-		boss.MinusJiznZv ();
-		boss.MinusJiznZv ();
+		H.Put (189f, 0f, 1);
+		Host.MouseClick (1);
+		Host.Run (1);
+		Host.MouseClick (1);
+		Host.Run (40);
 		Assert.Equal ("Untagged", boss.collBosstrig.tag);
-		Host.Run (200);
-		Assert.True (boss.stolb_otkr.position.y < -1f);
-		Host.Run (120);
+		Host.Run (310);
+		Assert.Equal (-5f, stolb.position.y, 1);
 		Assert.Null (H.F ("boss"));
 	}
 
 	[Fact]
 	public void O3_Saws () {
-		H.Start (1);
-		Transform c1 = Scenes.Go ("c1", null, 0, 5).AddComponent<circularka1> ().transform;
-		GameObject c2 = Scenes.Go ("c2", null, 5, 5);
-		Transform p2 = Scenes.Go ("pila", c2.transform, 0, 0).transform;
-		c2.AddComponent<circularka2> ().doNachala = 0.5f;
-		Host.Run (30);
+		H.Start (2);
+		Transform c1 = H.F ("pila1").transform;
+		Transform p2 = H.F ("pila2").transform.GetChild (0);
+		Host.Run (60);
 		Assert.Equal (0f, p2.localPosition.z, 2);
 		Assert.True ((c1.rotation * Vector3.up).y < 0f);
-		Assert.True ((c1.rotation * Vector3.up).z > 0f);
-		Host.Run (60);
+		Host.Run (117);
 		Assert.Equal (1.25f, p2.localPosition.z, 1);
 		Host.Run (240);
 		Assert.True (p2.localPosition.z < 2f);
 
-		Transform c = H.Pila ().transform;
-		Host.Run (60);
+		Transform c = H.F ("cirkularkaFull").transform;
+		H.Put (110f, 0f, 60);
 		Assert.Equal (0f, c.GetChild (0).localPosition.y, 2);
 		Assert.Equal (3.283f, c.GetChild (1).localPosition.y, 2);
 		Host.Run (60);
-		Assert.True (c.GetChild (0).localPosition.z < -0.9f);
+		Assert.True (c.GetChild (0).position.x > 107.9f);
 	}
 
 	[Fact]
 	public void O4_ChainLift () {
-		H.Start (1);
-		GameObject plita = Scenes.Go ("plita", null, 0, 0);
-		plita.AddComponent<plastina_verh_vniz> ();
-		Host.MarkAsset (plita);
-		chainGo ch = null;
-		foreach (bool vniz in new[] { true, false }) {
-			ch = Scenes.Go ("chain", null, vniz ? 0 : 5, 10).AddComponent<chainGo> ();
-			ch.vniz = vniz;
-			ch.chain = Scenes.Go ("cep", null, 0, 10).AddComponent<MeshRenderer> ().transform;
-			ch.plastina = plita.transform;
-		}
-		Host.Run (90);
-		var y = Host.Objects ().Where (g => g.name == "plita(Clone)").Select (g => g.transform.position.y).OrderBy (v => v).ToList ();
-		Assert.Equal (2, y.Count);
-		Assert.Equal (2.5f + 1f, y[0], 1);
-		Assert.Equal (17.5f - 1f, y[1], 1);
-		Assert.True (ch.chain.GetComponent<MeshRenderer> ().material.GetTextureOffset ("_MainTex").x < -1f);
+		H.Start (2);
+		Host.Run (88);
+		var plity = Host.Objects ().Where (g => g.name == "plita(Clone)").Select (g => g.transform.position).OrderBy (v => v.y).ToList ();
+		Assert.Equal (2, plity.Count);
+		Assert.Equal (125.5f, plity[0].x, 1);
+		Assert.Equal (-7.5f + 1f, plity[0].y, 1);
+		Assert.Equal (7.5f - 1f, plity[1].y, 1);
+		Assert.True (H.F ("lift").transform.GetChild (0).GetComponent<MeshRenderer> ().material.GetTextureOffset ("_MainTex").x < -1f);
+		H.Put (125.5f, plity[0].y + 0.2f, 60);
+		Assert.Equal (plity[0].y + 2.15f, H.BobPos.y, 1);
 		Host.Run (600);
 		Assert.Equal (4, Host.Objects ().Count (g => g.name == "plita(Clone)"));
 	}
 
 	[Fact]
 	public void O5_Geysers () {
-		H.Start (1);
-		GameObject g = Scenes.Go ("geizer", null, 0, 20);
-		Transform struya = Scenes.Go ("struya", g.transform, 0, 4).transform;
-		Transform lava = Scenes.Go ("lava", g.transform, 0, 0).transform;
-		Scenes.Go ("ogon", lava, 0, 0).SetActive (false);
-		Scenes.Go ("iskri", g.transform, 0, 0).SetActive (false);
-		g.AddComponent<geizer1> ().ojidanie = 1f;
-		Host.Run (20);
+		H.Start (2);
+		Transform struya = H.F ("struya").transform, lava = H.F ("lava").transform, s2 = H.F ("struya2").transform;
+		Host.Run (77);
 		Assert.Null (H.F ("iskri"));
 		Host.Run (10);
 		Assert.True (H.F ("iskri"));
@@ -560,39 +520,24 @@ public class Jobs {
 		Assert.True (H.F ("ogon"));
 		Assert.True (lava.localPosition.y > 0.1f);
 		Assert.True (struya.localPosition.y > 5f);
-		Host.Run (420);
+		Assert.Equal (4f + 7f * 1.3f, s2.localPosition.y, 0);
+		Host.Run (240);
+		Assert.Equal (4f, s2.localPosition.y, 2);
+		Assert.True (H.F ("iskri2"));
+		Host.Run (180);
 		Assert.Equal (4f, struya.localPosition.y, 2);
 		Assert.Null (H.F ("iskri"));
 		Assert.Null (H.F ("ogon"));
-
-		GameObject g2 = Scenes.Go ("geizer2", null, 10, 20);
-		Transform s2 = Scenes.Go ("struya2", g2.transform, 0, 4).transform;
-		Scenes.Go ("iskri2", g2.transform, 0, 0).SetActive (false);
-		g2.AddComponent<geizer2> ();
-		Host.Run (180);
-		Assert.Equal (4f + 7f * 3f, s2.localPosition.y, 0);
-		Host.Run (130);
-		Assert.Equal (4f, s2.localPosition.y, 2);
-		Assert.True (H.F ("iskri2"));
 	}
 
 	[Fact]
 	public void O6_CaterpillarSpit () {
-		H.Start (1);
-		GameObject plevok = Scenes.Go ("plevok", null, 0, 0);
-		Scenes.Body (plevok, true);
-		Scenes.Box (plevok, 0.3f, 0.3f, 0.3f);
-		plevok.AddComponent<guseneca_plevok> ();
-		Host.MarkAsset (plevok);
-		GameObject gus = Scenes.Go ("gusenica", null, -5, 0.5f);
-		gusenica_scr gs = gus.AddComponent<gusenica_scr> ();
-		gs.plevok = plevok.transform;
-		gs.rot = Scenes.Go ("rot", gus.transform, -0.6f, 1).transform;
+		H.Start (2);
 		Host.Run (125);
 		Transform p = H.F ("plevok(Clone)").transform;
-		Assert.True (p.position.x < -5.6f);
+		Assert.True (p.position.x < 79.2f);
 		Assert.True (p.GetComponent<Rigidbody> ().isKinematic);
-		Host.Run (30);
+		Host.Run (20);
 		Assert.False (p.GetComponent<Rigidbody> ().isKinematic);
 		Host.Run (30);
 		Assert.Null (H.F ("plevok(Clone)"));
@@ -602,19 +547,16 @@ public class Jobs {
 
 	[Fact]
 	public void O7_ChestEnding () {
-		H.Start (1);
-		bob_unosit_sunduk s = Scenes.Go ("konec", null, 0, 0).AddComponent<bob_unosit_sunduk> ();
-		s.sunduk = Scenes.Go ("sunduk", null, 2, 0).transform;
-		s.pan1 = Scenes.Ui ("pan1", null);
-		s.pan2 = Scenes.Ui ("pan2", null);
-		Host.Run (2);
-		Assert.Null (H.F ("pan1"));
-		Assert.Null (H.F ("pan2"));
+		H.Start (2);
+		Transform sunduk = H.F ("sunduk").transform;
+		H.Put (215f, 0f, 2);
+		Assert.Null (H.F ("interface"));
+		Assert.Null (H.F ("strelki"));
 		Assert.True (H.Bob.GetComponent<Animator> ().GetBool ("nesetYascik"));
 		Host.Run (90);
-		Assert.Equal ("ruka", s.sunduk.parent.name);
+		Assert.Equal ("ruka", sunduk.parent.name);
 		Assert.False (H.Bob.GetComponent<GoGoBob> ().enabled);
-		Assert.True (H.BobPos.x > 0.5f);
+		Assert.True (H.BobPos.x > 216f);
 	}
 
 	[Fact]

@@ -106,38 +106,31 @@ public class Rules {
 
 	[Fact]
 	public void Stomps_OnEachEnemy () {
-		H.Start (1);
-		riba1 riba = H.Enemy<riba1> ("riba_konec", 2, -2f, 0.5f);
-		medusa med = H.Enemy<medusa> ("medusa", 4, -4f, 0.5f);
-		gusenica_scr gus = H.Enemy<gusenica_scr> ("gusenica", 3, -6f, 0.5f);
-		gus.gameObject.AddComponent<Animator> ();
-		Boss_Osminog osm = H.Enemy<Boss_Osminog> ("osminog", 8, -8f, 0.5f);
-		boss_zvezda boss = H.Boss (5f);
-		Host.Run (1);
-		boss.collBosstrig.tag = "boss_zvezda";
-		H.Put (-2f, 0.6f, 3);
+		H.Start (2);
+		riba1 riba = H.F ("riba").GetComponent<riba1> ();
+		medusa med = H.F ("medusa").GetComponent<medusa> ();
+		gusenica_scr gus = H.F ("gusenica").GetComponent<gusenica_scr> ();
+		Boss_Osminog osm = H.F ("osminog").GetComponent<Boss_Osminog> ();
+		H.Put (10f, 3.75f, 3);
 		Assert.Equal (RigidbodyConstraints.None, riba.GetComponent<Rigidbody> ().constraints);
 		Assert.True (H.BobBody.velocity.y > 5f);
-		H.Put (-4f, 0.6f, 3);
+		H.Put (68f, 1.6f, 3);
 		Assert.False (med.GetComponent<Rigidbody> ().isKinematic);
-		H.Put (-6f, 0.6f, 3);
+		H.Put (80f, 0.9f, 3);
 		Assert.False (gus.enabled);
 		Assert.False (gus.GetComponent<Animator> ().enabled);
 		Assert.False (gus.GetComponent<Rigidbody> ().isKinematic);
-		H.Put (-8f, 0.6f, 3);
-		H.Put (-8f, 0.6f, 3);
+		H.Put (90f, 1.6f, 3);
+		H.Put (90f, 1.6f, 3);
 		Assert.Equal (2, osm.jizni);
-		H.Put (boss.transform.position.x, 1.6f, 3);
-		Assert.Equal (-80f, boss.smalaJiznei.localPosition.x, 1);
-		Host.Run (250);
+		H.Put (95f, 0f, 250);
 		Assert.False (riba);
 		Assert.False (med);
 		Assert.False (gus);
+		H.Put (90f, 1.6f, 3);
+		H.Put (95f, 0f, 100);
 		Assert.True (osm);
-		osm.MinusJizn ();
-		Host.Run (100);
-		osm.MinusJizn ();
-		Host.Run (1);
+		H.Put (90f, 1.6f, 3);
 		Assert.False (osm);
 	}
 
@@ -159,30 +152,16 @@ public class Rules {
 
 	[Fact]
 	public void BossDecor_And_BossStones () {
-		H.Start (1, false, ("zvezdi", 1));
-		boss_zvezda boss = H.Boss (40f);
-		GameObject d = Scenes.Go ("decor", null, 2, 0.75f);
-		Scenes.Body (d, true);
-		Scenes.Box (d, 1, 1, 1);
-		H.Model (d.transform);
-		d.AddComponent<boss_zvezda_decor> ().zvezda_Natural = boss.transform;
+		H.Start (2);
+		H.Put (164f, 0f, 2);
+		Transform d = H.F ("decor").transform, riba = H.F ("riba3").transform;
+		float x = d.position.x;
 		Host.Run (30);
-		Assert.Equal (5f, d.transform.position.x, 0);
-		H.Click ("B");
-		Host.Run (60);
-		Assert.Equal (-80f, boss.smalaJiznei.localPosition.x, 1);
-		Assert.Null (H.F ("snarad_zvezda(Clone)"));
-		d.transform.position = new Vector3 (0, -10, 0);
-		Host.Run (10);
+		Assert.Equal (x + 3f, d.position.x, 1);
+		Assert.True (riba.position.y > 2.2f);
+		Assert.True (riba.position.z < 0f);
+		Host.Run (150);
 		Assert.Null (H.F ("decor"));
-
-		Scenes.Go ("kamni", null, -5, 1).AddComponent<BoxCollider> ().gameObject.AddComponent<bossKamni_vbok> ();
-		GameObject riba = Scenes.Go ("riba", null, -5, 2.2f, 0, "riba_zubi");
-		Scenes.Body (riba, false).constraints = RigidbodyConstraints.FreezeRotation;
-		Scenes.Box (riba, 1, 1, 1);
-		Host.Run (20);
-		Assert.True (riba.transform.position.y > 2.2f);
-		Assert.True (riba.transform.position.z < 0f);
 	}
 
 	[Fact]
