@@ -193,13 +193,13 @@ public static class Scenes {
 		Box (Go ("burger", null, 157, 0.5f, 0, "burger", Bonus), 0.5f, 0.5f, 0.5f, true);
 
 		// 1. камень с рыбой на нем, ящик с улиткой между столбиками: их бьют снизу
-		Kamen ("kamen", 10).AddComponent<kamenuka> ().enabled = false;
+		Blok ("kamen", "kamen", 10).AddComponent<kamenuka> ().enabled = false;
 		Vrag<riba1> ("riba", "riba_konec", 2, 10, 3.9f);
 		Box (Go ("stolbik", null, 15, 3.95f), 1, 2.5f, 1);
 		Box (Go ("stolbik2", null, 19, 3.95f), 1, 2.5f, 1);
-		Kamen ("kamen2", 16).AddComponent<kamenuka> ().enabled = false;
-		Kamen ("korobka", 17).AddComponent<korobka> ().enabled = false;
-		Kamen ("kamen3", 18).AddComponent<kamenuka> ().enabled = false;
+		Blok ("kamen2", "kamen", 16).AddComponent<kamenuka> ().enabled = false;
+		Blok ("korobka", "korobka", 17).AddComponent<korobka> ().enabled = false;
+		Blok ("kamen3", "kamen", 18).AddComponent<kamenuka> ().enabled = false;
 		Ulitka (17, 4.1f);
 
 		// 2. камень над ямой рушится, когда на него встают
@@ -234,7 +234,7 @@ public static class Scenes {
 		// 6. пилы: крутится; качается после задержки; start_pili 2 пускает большую пилу с точки 2
 		Transform pila1 = Go ("pila1", null, 100, 2).AddComponent<circularka1> ().transform;
 		GameObject pila2 = Go ("pila2", null, 104, 1);
-		Go ("plastina", pila2.transform, 0, 0);
+		Go ("disk", pila2.transform, 0, 0);
 		pila2.AddComponent<circularka2> ().doNachala = 2;
 		Box (Go ("2", null, 110, 0.5f, 0, "start_pili", 2), 1, 6, 1, true);
 		GameObject full = Go ("cirkularkaFull", null, 61.3f, 0);
@@ -312,8 +312,8 @@ public static class Scenes {
 	}
 
 	// блок на высоте прыжка (низ на 2.7)
-	static GameObject Kamen (string name, float x) {
-		GameObject k = Go (name, null, x, 3.2f, 0, name.StartsWith ("korobka") ? "korobka" : "kamen");
+	static GameObject Blok (string name, string tag, float x) {
+		GameObject k = Go (name, null, x, 3.2f, 0, tag);
 		Box (k, 1, 1, 1);
 		return k;
 	}
