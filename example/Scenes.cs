@@ -450,7 +450,7 @@ public static class Scenes {
 	}
 
 	// улитка: ребенок 0 держит ul_shipi (по бокам), раковину и ul_pancer (сверху)
-	public static GameObject Ulitka (float x, float y) {
+	static GameObject Ulitka (float x, float y) {
 		GameObject u = Go ("ulitka", null, x, y, 0, null, Vragi);
 		Body (u, false);
 		Box (u, 1f, 0.8f, 0.8f);
