@@ -158,9 +158,10 @@ public class GoGoBob : MonoBehaviour {
 
         ostalosHP = PlayerPrefs.GetInt("HP");
         // A delta of 0 only redraws the hearts. If the last death was an explosion (vzorvalsaLi is
-        // static and survives a scene reload), it also plays the reverse explosion. It must run
-        // after audioSo and the hearts are found.
+        // static and survives a scene reload), it also plays the reverse explosion, once: the flag
+        // is cleared right after. It must run after audioSo and the hearts are found.
         MinusJizn(0, false);
+        vzorvalsaLi = false;
 
 
         zvezdochki = PlayerPrefs.GetInt("zvezdi");
@@ -886,8 +887,7 @@ public class GoGoBob : MonoBehaviour {
 
 
     /// <summary>
-    /// This reloads the saved coins, HP and stars and redraws the display. The HP redraw may also
-    /// play the reverse explosion.
+    /// This reloads the saved coins, HP and stars and redraws the display.
     /// </summary>
     public void Perezapusk() {
         coins = PlayerPrefs.GetInt("coins");

@@ -28,6 +28,11 @@ public class Jobs {
 		Assert.Equal ("skin1", model.Find ("telo").GetComponent<SkinnedMeshRenderer> ().material.name);
 		Assert.True (H.Heard ("sound: vzrivRiverse"));
 		Assert.True (H.Bob.transform.Find ("vzriv2").gameObject.activeSelf);
+		H.Click ("pauza");
+		H.Click ("zanovo3");
+		Host.Run (3);
+		Assert.Equal (1, H.Count ("sound: vzrivRiverse"));
+		Assert.False (H.Bob.transform.Find ("vzriv2").gameObject.activeSelf);
 	}
 
 	[Fact]
