@@ -116,7 +116,7 @@ public class GoGoBob : MonoBehaviour {
         finCoin2 = GameObject.Find("Vig2").transform.GetComponent<Text>();
 
         be = GameObject.Find("B").transform.GetComponent<Image>();
-        // The first call runs with zvezdochki still 0. It is repeated at 154 once the saved count
+        // The first call runs with zvezdochki still 0. It is repeated below once the saved count
         // is loaded.
         SmenaCvetaZvezdi();
 
@@ -259,12 +259,12 @@ public class GoGoBob : MonoBehaviour {
             if (right)   // в направлении взлгяда перса
             {
                 // Y rotation 0 or 180 sets the flight direction. Each shot is destroyed after 2 s.
-                Transform patron12345 = Instantiate(snarad_zvezda, zvezdaPos.position, Quaternion.Euler(0, 0, 5)); // новый снаряд
-                Destroy(patron12345.gameObject, 2);
+                Transform patron = Instantiate(snarad_zvezda, zvezdaPos.position, Quaternion.Euler(0, 0, 5)); // новый снаряд
+                Destroy(patron.gameObject, 2);
             }
             else {
-                Transform patron4569 = Instantiate(snarad_zvezda, zvezdaPos.position, Quaternion.Euler(0, 180, 5)); // новый снаряд
-                Destroy(patron4569.gameObject, 2);
+                Transform patron = Instantiate(snarad_zvezda, zvezdaPos.position, Quaternion.Euler(0, 180, 5)); // новый снаряд
+                Destroy(patron.gameObject, 2);
             }
             audioSo.PlayOneShot(piupiu);
         }
@@ -410,12 +410,12 @@ public class GoGoBob : MonoBehaviour {
             animat.SetTrigger("piu");
             if (right)   // в направлении взлгяда перса
             {
-                Transform patron12345 = Instantiate(snarad_zvezda, zvezdaPos.position, Quaternion.Euler(0, 0, 5)); // новый снаряд
-                Destroy(patron12345.gameObject, 2);
+                Transform patron = Instantiate(snarad_zvezda, zvezdaPos.position, Quaternion.Euler(0, 0, 5)); // новый снаряд
+                Destroy(patron.gameObject, 2);
             }
             else {
-                Transform patron4569 = Instantiate(snarad_zvezda, zvezdaPos.position, Quaternion.Euler(0, 180, 5)); // новый снаряд
-                Destroy(patron4569.gameObject, 2);
+                Transform patron = Instantiate(snarad_zvezda, zvezdaPos.position, Quaternion.Euler(0, 180, 5)); // новый снаряд
+                Destroy(patron.gameObject, 2);
             }
             audioSo.PlayOneShot(piupiu);
         }
