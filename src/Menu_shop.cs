@@ -410,25 +410,25 @@ public class Menu_shop : MonoBehaviour
     /// Previews one item on the character: the saved outfit is applied, then only the slot of that
     /// button is overridden.
     /// </summary>
-    private void OsmotrShmotok(int head) {
+    private void OsmotrShmotok(int nomKnopki) {
         VSborShmotok();
-        print(head);
-        if (head == 0) {
+        print(nomKnopki);
+        if (nomKnopki == 0) {
             veshi[2].SetActive(false);
             veshi[3].SetActive(false);
             veshi[4].SetActive(false);
 
 
-        } else if (head == 1) {
+        } else if (nomKnopki == 1) {
             veshi[2].SetActive(true);
             veshi[3].SetActive(false);
             veshi[4].SetActive(false);
 
-        } else if (head == 2) {
+        } else if (nomKnopki == 2) {
             veshi[2].SetActive(false);
             veshi[3].SetActive(true);
             veshi[4].SetActive(false);
-        } else if (head == 3) {
+        } else if (nomKnopki == 3) {
             veshi[2].SetActive(false);
             veshi[3].SetActive(false);
             veshi[4].SetActive(true);
@@ -437,11 +437,11 @@ public class Menu_shop : MonoBehaviour
 
 
 
-        if (head == 4) {
+        if (nomKnopki == 4) {
             veshi[0].SetActive(true);
             veshi[1].SetActive(false);
             persTelo.material = skini_persa[0];
-        } else if (head == 5) {
+        } else if (nomKnopki == 5) {
             veshi[0].SetActive(false);
             veshi[1].SetActive(true);
             persTelo.material = skini_persa[1];
@@ -449,10 +449,10 @@ public class Menu_shop : MonoBehaviour
 
 
 
-        if (head == 6) {
+        if (nomKnopki == 6) {
             veshi[5].SetActive(true);
             veshi[6].SetActive(false);
-        } else if (head == 7) {
+        } else if (nomKnopki == 7) {
             veshi[5].SetActive(false);
             veshi[6].SetActive(true);
         }
