@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class bob_unosit_sunduk : MonoBehaviour {
 
-	Transform bobobob;
+	Transform bob;
 	public Transform sunduk;
 
 	public GameObject pan1;
@@ -18,8 +18,8 @@ public class bob_unosit_sunduk : MonoBehaviour {
 	void Start () {
 		pan1.SetActive (false);
 		pan2.SetActive (false);
-		bobobob = GameObject.Find ("AngryBob(Clone)").transform;
-		bobobob.GetComponent<Animator> ().SetBool ("nesetYascik", true);
+		bob = GameObject.Find ("AngryBob(Clone)").transform;
+		bob.GetComponent<Animator> ().SetBool ("nesetYascik", true);
 	}
 
 	void Update () {
@@ -28,12 +28,12 @@ public class bob_unosit_sunduk : MonoBehaviour {
 			// The chest is parented only once; after that the player just keeps walking forward
 			// under script control.
 			if (!zakreplenie) {
-				sunduk.parent = bobobob.GetChild (2).GetChild (0).GetChild (2).GetChild (0);
-				bobobob.GetComponent<GoGoBob> ().enabled = false;
+				sunduk.parent = bob.GetChild (2).GetChild (0).GetChild (2).GetChild (0);
+				bob.GetComponent<GoGoBob> ().enabled = false;
 				zakreplenie = true;
 			}
-			bobobob.GetComponent<Animator> ().SetFloat ("beg",1f);
-			bobobob.Translate(0,0,3f*Time.deltaTime);
+			bob.GetComponent<Animator> ().SetFloat ("beg",1f);
+			bob.Translate(0,0,3f*Time.deltaTime);
 		}
 	}
 }
