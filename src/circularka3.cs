@@ -7,8 +7,8 @@ public class circularka3 : MonoBehaviour {
 	public float speed = 1f;
 	float doNachala = 1f;
 	/// <summary>
-	/// nomspawna picks the starting z offset, presumably matched to a respawn point; any other
-	/// value keeps the scene placement.
+	/// nomspawna is the name of the start_pili trigger that the player touched; it picks the
+	/// starting z offset, and any other value keeps the scene placement.
 	/// </summary>
 	public string nomspawna = "1";
 
