@@ -192,9 +192,6 @@ public class GoGoBob : MonoBehaviour {
         if (transform.position.y < -9f) {
             MinusJizn(-1, false);
             audioSo.PlayOneShot(padenieZv);
-            // This is cleared after MinusJizn has run, so the next spawn does not play the reverse
-            // explosion meant for a respawn after blowing up.
-            vzorvalsaLi = false;
 
             // There is a one in two chance of an interstitial, since Random.Range with ints
             // excludes the upper bound of 2.
